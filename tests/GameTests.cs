@@ -1,0 +1,86 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+// Plays the example's two scenes through the stand-in's frame loop, a line of keys a frame, and
+// reads what is drawn and logged.
+public class GameTests
+{
+    StringWriter screen;
+
+    // The frames are read one by one as the loop asks, so a sequence of them may look at the screen.
+    class Keys(IEnumerable<string> frames) : TextReader
+    {
+        IEnumerator<string> next = frames.GetEnumerator();
+
+        public override string ReadLine() => next.MoveNext() ? next.Current : null;
+    }
+
+    string[] Play(params IEnumerable<string>[] frames)
+    {
+        Console.SetOut(screen = new StringWriter());
+        SceneManager.Run(new Keys(frames.SelectMany(f => f)), Scenes.Menu, Scenes.Game);
+        return Lines();
+    }
+
+    string[] Lines() => screen.ToString().Split('\n', StringSplitOptions.RemoveEmptyEntries);
+
+    string Picture() => Lines().Last(line => line.Contains('('));
+
+    static IEnumerable<string> Times(int count, string keys) => Enumerable.Repeat(keys, count);
+
+    static int Count(string picture, string name) => Regex.Matches(picture, name + @"\(").Count;
+
+    [Fact]
+    public void ReturnOpensTheGameAndEscapeQuits()
+    {
+        Assert.Contains(Play(["Return"]), line => line.StartsWith("1 Player(0.0,0.0)"));
+        Assert.DoesNotContain(Play(["Escape", "Return", ""]), line => line.Contains("Player"));
+    }
+
+    [Fact]
+    public void ArrowsMoveThePlayerBySpeedASecond()
+    {
+        Play(["Return"], Times(60, "LeftArrow"), Times(30, "DownArrow"));
+        Assert.Contains(" Player(-3.0,-1.5) ", Picture());
+    }
+
+    [Fact]
+    public void EnemiesChaseThePlayerAndComeInAtRespawnPoints()
+    {
+        string[] lines = Play(["Return"], Times(200, ""));
+        Assert.Contains(lines, line => line.StartsWith("2 ") && Count(line, "Enemy") == 1 && line.Contains("Enemy(4.0,3.0)"));
+        Assert.Contains(lines, line => line.Contains("Enemy(3.2,2.4)"));
+        string second = lines.First(line => Count(line, "Enemy") == 2);
+        Assert.Matches(@"Enemy\(.*Enemy\(-?4\.0,-3\.0\)", second);
+    }
+
+    [Fact]
+    public void ContactTakesTheEnemyAndALifeWithAnExplosion()
+    {
+        string hit = Play(["Return"], Times(300, "")).First(line => Count(line, "Life") == 2);
+        Assert.Contains("Explosion(0.2,0.2)", hit);
+        Assert.Equal(1, Count(hit, "Enemy"));
+    }
+
+    [Fact]
+    public void ThirdHitEndsTheGameAndStopsTime()
+    {
+        string[] pictures = Play(["Return"], Times(700, ""), Times(30, "RightArrow")).Where(line => line.Contains('(')).ToArray();
+        Assert.Contains("End(", pictures[^1]);
+        Assert.Equal(0, Count(pictures[^1], "Life"));
+        Assert.Equal(1, Count(pictures[^2], "Life"));
+    }
+
+    [Fact]
+    public void ReturnAfterGameOverGoesToTheMenuWithTimeRunning()
+    {
+        string[] lines = Play(["Return"], Times(700, ""), ["Return", "Return"], Times(60, "RightArrow"));
+        Assert.Contains(lines, line => line.EndsWith(" Menu(0.0,0.0)"));
+        Assert.Contains(" Player(3.0,0.0) ", Picture());
+    }
+}
