@@ -58,8 +58,12 @@ public class Secuence : MonoBehaviour
         }
         else if (Input.GetKeyDown(KeyCode.R))
         {
-            // row is shared by all columns, so after moving the selector, cycling starts from the
-            // previous column's row, not the symbol shown in the new column.
+            // Cycling starts from the symbol the selected slot shows.
+            row = 0;
+            while (!secuence[row,column].activeSelf)
+            {
+                row += 1;
+            }
             secuence[row,column].SetActive(false);
             if (row == 3)
             {

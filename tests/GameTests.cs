@@ -83,4 +83,15 @@ public class GameTests
         Assert.Contains(lines, line => line.EndsWith(" Menu(0.0,0.0)"));
         Assert.Contains(" Player(3.0,0.0) ", Picture());
     }
+
+    [Fact]
+    public void RInANewSlotCyclesFromTheSymbolItShows()
+    {
+        Play(["Return", "R", "R", "F", "R"]);
+        foreach (string slot in new[] { "-1.0", "0.0", "1.0" })
+        {
+            Assert.Single(Regex.Matches(Picture(), @"Symbol\d\(" + slot + @",-4\.0\)"));
+        }
+        Assert.Contains("Symbol2(0.0,-4.0)", Picture());
+    }
 }
