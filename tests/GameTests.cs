@@ -94,4 +94,38 @@ public class GameTests
         }
         Assert.Contains("Symbol2(0.0,-4.0)", Picture());
     }
+
+    [Fact]
+    public void MatchingCodeBlastsTheEnemiesNearThePlayer()
+    {
+        Play(Code());
+    }
+
+    // Waits for the first enemy to come within ratio of the player, reads the key from the log, sets
+    // the code one symbol off in slot 0 (slot s shows symbol s at the start), then mends it.
+    IEnumerable<string> Code()
+    {
+        foreach (string keys in Times(200, "").Prepend("Return"))
+        {
+            yield return keys;
+        }
+        string[] lines = Lines();
+        int[] key = lines.Skip(Array.LastIndexOf(lines, "New Combination") + 1).Take(3).Select(int.Parse).ToArray();
+        foreach (string keys in Times((key[0] + 1) % 4, "R").Append("F").Concat(Times((key[1] + 3) % 4, "R"))
+            .Append("F").Concat(Times((key[2] + 2) % 4, "R")).Append("Space"))
+        {
+            yield return keys;
+        }
+        Assert.Single(Lines(), line => line == "New Combination");
+        Assert.DoesNotContain("Pulse(", Picture());
+        Assert.Equal(2, Count(Picture(), "Enemy"));
+        foreach (string keys in new[] { "F", "R", "R", "R", "Space" })
+        {
+            yield return keys;
+        }
+        Assert.Equal(2, Lines().Count(line => line == "New Combination"));
+        Assert.Contains("Pulse(", Picture());
+        Assert.Contains("Explosion(", Picture());
+        Assert.Equal(1, Count(Picture(), "Enemy"));
+    }
 }
