@@ -44,7 +44,11 @@ public class Player : MonoBehaviour
     public void hurt()
     {
         // life indexes lifes before incrementing, so lifes needs at least three entries, and a
-        // fourth hit would index past three.
+        // fourth hit would index past three: hits after the game is over are ignored.
+        if (end)
+        {
+            return;
+        }
         lifes[life].SetActive(false);
         life++;
         if(life == 3)
